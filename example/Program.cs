@@ -1,10 +1,6 @@
-// The start: does the editor's part (lays out the scenes, wiring scripts through their public fields)
-// and the player's part (runs frames) on the engine stand-in. Input, a line at a time: "<frames>
-// [key ...]" holds keys (w a s d LeftShift MouseX=<v> MouseY=<v>) for that many frames;
-// "click <Method>" presses a button.
-using System;
-using System.Globalization;
-using System.Linq;
+// The start: the editor's part (lays out the scenes, setting the scripts' public fields) and the
+// player's (runs frames) on the engine stand-in. Input lines: "<frames> [key ...]" holds the keys
+// (w a s d LeftShift MouseX=<v> MouseY=<v>) for that many frames; "click <Method>" presses a button.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -18,8 +14,7 @@ public static class Program
         SceneManager.LoadScene(0);
         for (string line; !Application.hasQuit && (line = Console.ReadLine()) != null;)
         {
-            var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            if (words.Length == 0) continue;
+            var words = line.Split(' ');
             if (words[0] == "click")
             {
                 var button = FindObjectsOfType<MonoBehaviour>().FirstOrDefault(b => b.GetType().GetMethod(words[1]) != null);
@@ -28,13 +23,13 @@ public static class Program
             else
             {
                 foreach (var key in words.Skip(1))
-                    if (key.StartsWith("Mouse")) Input.axes["Mouse " + key[5]] = float.Parse(key[7..], CultureInfo.InvariantCulture);
+                    if (key.StartsWith("Mouse")) Input.axes["Mouse " + key[5]] = float.Parse(key[7..]);
                     else Input.keysHeld.Add(key);
                 for (int frame = int.Parse(words[0]); frame > 0; frame--) Engine.Frame();
                 Input.keysHeld.Clear();
                 Input.axes.Clear();
             }
-            // The player and the camera come together, in Level01.
+            // Only Level01 has the player and the camera.
             var player = FindObjectOfType<PlayerMovement>()?.transform;
             string scene = SceneManager.GetActiveScene().name;
             if (player != null) scene += $" | player {player.position} {player.rotation} | camera {FindObjectOfType<FollowPlayer>().transform.position}";
@@ -42,14 +37,23 @@ public static class Program
         }
     }
 
-    public static void RegisterScenes() =>
-        SceneManager.buildScenes = new() { ("Menu", LayOutMenu), ("Level01", LayOutLevel), ("Credits", LayOutCredits) };
-
-    static void LayOutMenu()
+    // Every scene has a GlobalControl; the copy that arrives second destroys itself.
+    public static void RegisterScenes() => SceneManager.buildScenes = new()
     {
-        new GameObject().AddComponent<GlobalControl>();
-        new GameObject().AddComponent<Menu>();
-    }
+        ("Menu", () =>
+        {
+            new GameObject().AddComponent<GlobalControl>();
+            new GameObject().AddComponent<Menu>();
+        }),
+        ("Level01", LayOutLevel),
+        ("Credits", () =>
+        {
+            new GameObject().AddComponent<GlobalControl>();
+            new GameObject().AddComponent<Credits>();
+            var total = new GameObject();
+            total.AddComponent<TotalScoreDisplay>().scoreText = total.AddComponent<Text>();
+        }),
+    };
 
     static void LayOutLevel()
     {
@@ -62,8 +66,8 @@ public static class Program
         gameManager.completeLevelUI = completeLevelUI;
         var score = new GameObject();
         score.AddComponent<Score>().scoreText = score.AddComponent<Text>();
-        Box(new Vector3(0, -0.5f, 145), new Vector3(15, 1, 310));
-        var player = Box(new Vector3(0, 0.5f, 0), new Vector3(1, 1, 1));
+        Box(0, -0.5f, 145, 15, 1, 310);
+        var player = Box(0, 0.5f, 0, 1, 1, 1);
         player.tag = "Player";
         player.AddComponent<Rigidbody>();
         player.AddComponent<PlayerCollision>().movement = player.AddComponent<PlayerMovement>();
@@ -72,25 +76,17 @@ public static class Program
         camera.offset = new Vector3(0, 1, -5);
         // Ten deep, so that a fast cube still overlaps each in some physics step.
         foreach (var (x, z) in new[] { (0f, 40f), (-4f, 100f), (4f, 160f) })
-            Box(new Vector3(x, 0.5f, z), new Vector3(2, 1, 10)).tag = "Obstacle";
-        var end = Box(new Vector3(0, 1, 280), new Vector3(15, 2, 20));
+            Box(x, 0.5f, z, 2, 1, 10).tag = "Obstacle";
+        var end = Box(0, 1, 280, 15, 2, 20);
         end.GetComponent<Collider>().isTrigger = true;
         end.AddComponent<EndTrigger>().gameManager = gameManager;
     }
 
-    static void LayOutCredits()
-    {
-        new GameObject().AddComponent<GlobalControl>();
-        new GameObject().AddComponent<Credits>();
-        var total = new GameObject();
-        total.AddComponent<TotalScoreDisplay>().scoreText = total.AddComponent<Text>();
-    }
-
-    static GameObject Box(Vector3 position, Vector3 size)
+    static GameObject Box(float x, float y, float z, float width, float height, float depth)
     {
         var box = new GameObject();
-        box.transform.position = position;
-        box.AddComponent<Collider>().size = size;
+        box.transform.position = new Vector3(x, y, z);
+        box.AddComponent<Collider>().size = new Vector3(width, height, depth);
         return box;
     }
 }

@@ -1,5 +1,4 @@
 // One short test a job of the game, each from a fresh scene laid out as the start lays it out.
-using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -39,7 +38,7 @@ public class GameTests
     [Fact]
     public void MouseTurnsRollsAndPitchesTheCube()
     {
-        // The first frame reads the mouse; the two steps after it apply it.
+        // The first frame reads the mouse; two steps apply it.
         foreach (var (axis, key, x, y, z) in new[] { ("Mouse X", "", 0, 10, 0), ("Mouse X", "LeftShift", 0, 0, -2), ("Mouse Y", "", 10, 0, 0) })
         {
             Load();

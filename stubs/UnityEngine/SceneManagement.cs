@@ -1,7 +1,4 @@
-// The stand-in's scene loading, for the engine stand-in in UnityEngine.cs.
-using System;
-using System.Collections.Generic;
-
+// The engine stand-in's scene loading.
 namespace UnityEngine.SceneManagement;
 
 public record struct Scene(string name, int buildIndex);

@@ -1,9 +1,6 @@
-// A plain stand-in for the Unity engine, which is not rebuilt here: only the members the game and its
-// start call, with a frame loop and a plain box physics step.
-using System;
-using System.Collections.Generic;
-using System.Linq;
+// A plain stand-in for the Unity engine: the members the game and its start call, a frame loop and box physics.
 using System.Reflection;
+using NumericsQuaternion = System.Numerics.Quaternion;
 
 namespace UnityEngine;
 
@@ -15,6 +12,7 @@ public class Object
         Engine.objects.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<T>().ToArray();
 
     public static void Destroy(Object target) => Engine.objects.Remove((GameObject)target);
+
     public static void DontDestroyOnLoad(Object target) => ((GameObject)target).kept = true;
 }
 
@@ -22,7 +20,7 @@ public class GameObject : Object
 {
     public string tag = "Untagged";
     public Transform transform = new();
-    public bool activeSelf { get; private set; } = true;
+    public bool activeSelf = true;
     internal bool kept;
     internal List<Component> components = new();
 
@@ -42,7 +40,7 @@ public class GameObject : Object
 
 public class Component : Object
 {
-    public GameObject gameObject { get; internal set; }
+    public GameObject gameObject;
     public Transform transform => gameObject.transform;
     public string tag => gameObject.tag;
     public T GetComponent<T>() => gameObject.GetComponent<T>();
@@ -52,8 +50,6 @@ public class Behaviour : Component { }
 
 public class MonoBehaviour : Behaviour
 {
-    internal bool started;
-
     public void Invoke(string methodName, float time) =>
         Engine.invokes.Add((this, methodName, Engine.frameCount + (int)MathF.Round(time / Time.deltaTime)));
 }
@@ -73,34 +69,25 @@ public struct Vector3
     public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
 
     public static float Distance(Vector3 a, Vector3 b) =>
-        MathF.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y) + (a.z - b.z) * (a.z - b.z));
+        System.Numerics.Vector3.Distance(new(a.x, a.y, a.z), new(b.x, b.y, b.z));
 
-    public override string ToString() => FormattableString.Invariant($"({x:F2}, {y:F2}, {z:F2})");
+    public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
 }
 
 public struct Quaternion
 {
-    public float x, y, z, w;
-    public Quaternion(float x, float y, float z, float w) => (this.x, this.y, this.z, this.w) = (x, y, z, w);
-    public static Quaternion identity => new Quaternion(0, 0, 0, 1);
+    NumericsQuaternion value;
 
-    public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
-        a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
-        a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
-        a.w * b.z + a.x * b.y - a.y * b.x + a.z * b.w,
-        a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
+    public static Quaternion identity => new() { value = NumericsQuaternion.Identity };
+    public static Quaternion operator *(Quaternion a, Quaternion b) => new() { value = a.value * b.value };
 
-    // Turns about z first, then x, then y, as Unity does.
-    public static Quaternion Euler(Vector3 euler) =>
-        AboutAxis(0, 1, 0, euler.y) * AboutAxis(1, 0, 0, euler.x) * AboutAxis(0, 0, 1, euler.z);
-
-    static Quaternion AboutAxis(float x, float y, float z, float degrees)
+    // Yaw, pitch and roll turn about z first, then x, then y, as Unity does.
+    public static Quaternion Euler(Vector3 euler) => new()
     {
-        float half = degrees * MathF.PI / 360, sine = MathF.Sin(half);
-        return new Quaternion(x * sine, y * sine, z * sine, MathF.Cos(half));
-    }
+        value = NumericsQuaternion.CreateFromYawPitchRoll(euler.y * MathF.PI / 180, euler.x * MathF.PI / 180, euler.z * MathF.PI / 180)
+    };
 
-    public override string ToString() => FormattableString.Invariant($"({x:F5}, {y:F5}, {z:F5}, {w:F5})");
+    public override string ToString() => $"({value.X:F5}, {value.Y:F5}, {value.Z:F5}, {value.W:F5})";
 }
 
 public enum ForceMode { VelocityChange }
@@ -159,7 +146,7 @@ public enum KeyCode { LeftShift }
 
 public static class Input
 {
-    // Set by the host: the keys held and the axis values for the frames it runs.
+    // Set by the host for the frames it runs.
     public static HashSet<string> keysHeld = new();
     public static Dictionary<string, float> axes = new();
     public static bool GetKey(string name) => keysHeld.Contains(name);
@@ -183,18 +170,17 @@ public static class Engine
     internal static List<GameObject> objects = new();
     internal static List<(MonoBehaviour behaviour, string methodName, int dueFrame)> invokes = new();
     internal static int frameCount;
+    static HashSet<MonoBehaviour> started = new();
 
     // One frame in Unity's order, with one physics step a frame.
     public static void Frame()
     {
         frameCount++;
-        var starting = Object.FindObjectsOfType<MonoBehaviour>().Where(b => !b.started).ToArray();
-        foreach (var behaviour in starting) behaviour.started = true;
-        Send(starting, "Start");
+        Send(Object.FindObjectsOfType<MonoBehaviour>().Where(started.Add).ToArray(), "Start");
         Send(Object.FindObjectsOfType<MonoBehaviour>(), "FixedUpdate");
         foreach (var body in Object.FindObjectsOfType<Rigidbody>()) body.Step();
         Send(Object.FindObjectsOfType<MonoBehaviour>(), "Update");
-        // A call made by an earlier one may load a scene and so drop this one.
+        // An earlier call may load a scene and drop this one.
         foreach (var call in invokes.Where(call => call.dueFrame <= frameCount).ToList())
             if (invokes.Remove(call)) Send(new[] { call.behaviour }, call.methodName);
     }
