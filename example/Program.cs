@@ -1,6 +1,5 @@
-// The start: the editor's part (lays out the scenes, setting the scripts' public fields) and the
-// player's (runs frames) on the engine stand-in. Input lines: "<frames> [key ...]" holds the keys
-// (w a s d LeftShift MouseX=<v> MouseY=<v>) for that many frames; "click <Method>" presses a button.
+// The start: lays out the scenes as the editor would, setting the scripts' public fields, and plays
+// them on the engine stand-in from typed input lines, which the README describes.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

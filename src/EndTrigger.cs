@@ -6,8 +6,8 @@ public class EndTrigger : MonoBehaviour
   public Score score;
   
   public void OnTriggerEnter(Collider collisionInfo){
-    // Only an object tagged Player completes the level.
-    if(collisionInfo.GetComponent<Collider>().tag == "Player"){
+    // Only an object tagged Player completes the level, and only once.
+    if(collisionInfo.GetComponent<Collider>().tag == "Player" && gameManager.levelHasEnded == false){
       gameManager.CompleteLevel();
     }
   } 

@@ -107,16 +107,15 @@ public class PlayerMovement : MonoBehaviour
         FindObjectOfType<GameManager>().RestartLevel();      
       }
 
-      // Both rotations are applied every physics step using the last mouse input stored by Update.
+      // Both rotations apply the mouse input that Update has gathered since the last physics step.
       PerformYMovement();
       PerformXMovement();
     
     }
 
    public void CalculateDistanceTravelled(){
-      // Accumulates frame movement scaled by deltaTime times 50. Example: moving 0.2 in a 0.02 s
-      // frame adds 0.2.
-      distanceTravelled += Vector3.Distance(transform.position , lastPosition ) * Time.deltaTime * 50 ;      
+      // Accumulates the distance moved each frame.
+      distanceTravelled += Vector3.Distance(transform.position , lastPosition ) ;      
       lastPosition = transform.position;
     }
 
@@ -142,23 +141,25 @@ public class PlayerMovement : MonoBehaviour
     //Rotate Camera around Y axis
     public void Rotate (Vector3 _rotation)
     {
-      rotation = _rotation;
+      rotation += _rotation;
       }
 
     //Rotate on Forward axis
     public void ForwardRotation (Vector3 _forwardRotation)
     {
-      forwardRotation = _forwardRotation;
+      forwardRotation += _forwardRotation;
       }
   
     void PerformYMovement(){
       
       rb.MoveRotation(rb.rotation * Quaternion.Euler (rotation));
+      rotation = Vector3.zero;
       
     }
 
     void PerformXMovement(){
       rb.MoveRotation(rb.rotation *  Quaternion.Euler (forwardRotation));
+      forwardRotation = Vector3.zero;
       
     }
 }

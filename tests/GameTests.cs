@@ -76,10 +76,15 @@ public class GameTests
         Load();
         GlobalControl.Instance.gameScoreTotal = 7;
         var score = FindObjectOfType<Score>();
-        Run(20, "w");
-        Run(10);
+        Run(1, "w");
+        Run(1345);
         float levelScore = score.levelScoreTotal;
-        Run(60);
+        Run(15);
+        // Backing out of the end and entering again saves nothing more.
+        Run(5, "s");
+        Run(20);
+        Run(5, "w");
+        Run(20);
         Assert.Equal((7 + levelScore, levelScore), (GlobalControl.Instance.gameScoreTotal, GlobalControl.Instance.levelScoreTotal));
         Assert.Equal(((int)levelScore).ToString(), FindObjectOfType<LevelScoreDisplay>().scoreText.text);
         Assert.Equal("Score: " + (int)levelScore, score.scoreText.text);

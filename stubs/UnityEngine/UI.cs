@@ -1,4 +1,4 @@
 // The stand-in's UI text.
 namespace UnityEngine.UI;
 
-public class Text : Behaviour { public string text; }
+public class Text : Component { public string text; }

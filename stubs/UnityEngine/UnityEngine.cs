@@ -46,9 +46,7 @@ public class Component : Object
     public T GetComponent<T>() => gameObject.GetComponent<T>();
 }
 
-public class Behaviour : Component { }
-
-public class MonoBehaviour : Behaviour
+public class MonoBehaviour : Component
 {
     public void Invoke(string methodName, float time) =>
         Engine.invokes.Add((this, methodName, Engine.frameCount + (int)MathF.Round(time / Time.deltaTime)));
@@ -94,7 +92,7 @@ public enum ForceMode { VelocityChange }
 
 public class Rigidbody : Component
 {
-    public Vector3 velocity;
+    Vector3 velocity;
     public Vector3 position => transform.position;
     public Quaternion rotation => transform.rotation;
     HashSet<Collider> touching = new();
