@@ -7,7 +7,7 @@ public class EndTrigger : MonoBehaviour
   
   public void OnTriggerEnter(Collider collisionInfo){
     // Only an object tagged Player completes the level, and only once.
-    if(collisionInfo.GetComponent<Collider>().tag == "Player" && gameManager.levelHasEnded == false){
+    if(collisionInfo.tag == "Player" && gameManager.levelHasEnded == false){
       gameManager.CompleteLevel();
     }
   } 
