@@ -124,16 +124,16 @@ public class PlayerMovement : MonoBehaviour
     void GetYRotationAxis(){
       bool LeftShiftKey = Input.GetKey(KeyCode.LeftShift);
 
-      float _mYAxis = Input.GetAxisRaw("Mouse X");
+      float _xAxis = Input.GetAxisRaw("Mouse X");
 
       if(LeftShiftKey){
         // With LeftShift held, horizontal mouse rolls around z without sensitivity scaling;
         // otherwise it turns around y.
-        Vector3 _rotation = new Vector3(0f, 0f, -_mYAxis);
+        Vector3 _rotation = new Vector3(0f, 0f, -_xAxis);
         Rotate(_rotation);
         
       }else{
-        Vector3 _rotation = new Vector3(0f, _mYAxis, 0f) * lookSensitivity;
+        Vector3 _rotation = new Vector3(0f, _xAxis, 0f) * lookSensitivity;
         Rotate(_rotation);
       }
     }
