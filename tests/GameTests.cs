@@ -1,4 +1,4 @@
-// One short test a job of the game, each from a fresh scene laid out as the start lays it out.
+// Tests of the game, each from a fresh scene laid out as the start lays it out.
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
